@@ -16,7 +16,8 @@ public class MISSIONDATA {
 	public long awardFund;//reward fund
 	public int fuel;
 	public int sec_weapon;
-	public float PR;
+	public float PV;
+	public int unlockGold;//gold price of a locked mission
 }
 
 [System.Serializable]
@@ -81,6 +82,56 @@ public class GAMESAVE {//progress
 
 	//scene
 	public int[] sceneUnlock;
+
+	//stats
+	public int missionStarts;
+	public float totalPercent;
+	public float totalPlayTime;
+	public float totalDistance;
+	public int missionCompletes;
+	public int missionFails;
+	public int planeKills;
+	public int shipKills;
+	public int carKills;
+	public int buildingKills;
+	public int totalDeath;
+	public int maxSurvivalKills;
+	public int maxSurvivalWaves;
+	public int totalSurvivalKills;
+	public int totalSurvivalWaves;
+	public long totalFundsEarned;
+	public long totalFundsSpent;
+	public long totalGoldEarned;
+	public long totalGoldSpent;
+	public bool isAds;
+}
+
+//gold reward when a campaign reaches a percent
+[System.Serializable]
+public class GOLDREWARD {
+	public int gameMode;
+	public int missionID;
+	public int percent;
+	public int gold;
+
+	public GOLDREWARD (int gameMode, int missionID, int percent, int gold) {
+		this.gameMode = gameMode;
+		this.missionID = missionID;
+		this.percent = percent;
+		this.gold = gold;
+	}
+}
+
+//survival scene unlocked by a mission; index = map id
+[System.Serializable]
+public class SCENEUNLOCK {
+	public int gameMode;
+	public int missionID;
+
+	public SCENEUNLOCK (int gameMode, int missionID) {
+		this.gameMode = gameMode;
+		this.missionID = missionID;
+	}
 }
 
 public class GameData : MonoBehaviour {
@@ -89,6 +140,18 @@ public class GameData : MonoBehaviour {
 	public static PLANEDATA[] planeData;
 
 	public static GAMESAVE gameSave;
+
+	public static int maxFuel = 10;
+	public static long fuelTicks = 3000000000;//5 mins in TICKS
+
+	public static GOLDREWARD[] goldReward = {
+		new GOLDREWARD (0, 4, 50, 10), new GOLDREWARD (0, 9, 100, 20), new GOLDREWARD (1, 14, 50, 30),
+		new GOLDREWARD (1, 29, 100, 50), new GOLDREWARD (2, 14, 50, 30), new GOLDREWARD (2, 29, 100, 50)
+	};
+	public static SCENEUNLOCK[] sceneUnlock = {
+		new SCENEUNLOCK (0, 0), new SCENEUNLOCK (0, 4), new SCENEUNLOCK (0, 9),
+		new SCENEUNLOCK (1, 9), new SCENEUNLOCK (1, 19), new SCENEUNLOCK (2, 9)
+	};
 
 	/// <summary>
 	/// Replaces gameSave with fresh progress. To keep saved progress, LoadGame has to run after
@@ -138,7 +201,8 @@ public class GameData : MonoBehaviour {
 				// Mission 1 pays 500 and mission 30 pays 15,000.
 				campaignData [i].missionData [j].awardFund = (j+1) * 500;//2500
 				campaignData [i].missionData [j].sec_weapon = 0;
-				campaignData [i].missionData [j].PR = 0;
+				campaignData [i].missionData [j].PV = 0;
+				campaignData [i].missionData [j].unlockGold = 5;
 
 				// Every mission state starts at -1.
 				gameSave.campaignSave[i].missionState[j] = -1;

@@ -277,7 +277,7 @@ public class MenuControl : MonoBehaviour
                 if (GameData.gameSave.campaignSave[i].missionState[j] == 1)
                     campaignPercent[i] += 1;
             }
-            campaignPercent[i] *= 100 / GameData.gameSave.campaignSave[i].missionState.Length;
+            campaignPercent[i] = campaignPercent[i] * 100 / GameData.gameSave.campaignSave[i].missionState.Length;
             textPercent[i].text = campaignPercent[i] + menuText.tarrDynamic[12];
         }
         GameData.gameSave.totalPercent = 0.2f*campaignPercent[0] + 0.4f*campaignPercent[1] + 0.4f*campaignPercent[2];
@@ -869,7 +869,7 @@ public class MenuControl : MonoBehaviour
                 if (GameData.gameSave.campaignSave[i].missionState[j] == 1)
                     campaignPercent[i] += 1;
             }
-            campaignPercent[i] *= 100 / GameData.gameSave.campaignSave[i].missionState.Length;
+            campaignPercent[i] = campaignPercent[i] * 100 / GameData.gameSave.campaignSave[i].missionState.Length;
             textPercent[i].text = campaignPercent[i] + menuText.tarrDynamic[12];
         }
 

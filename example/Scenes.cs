@@ -129,18 +129,15 @@ public static class Scenes {
 			UnityEngine.Object[] targets = UnityEngine.Object.FindObjectsOfType (type);
 			if (targets.Length == 0) throw new ArgumentException ("no " + typeName + " in the scene");
 			MethodInfo m = null;
-			foreach (MethodInfo candidate in type.GetMethods ())
-				if (candidate.Name == methodName && candidate.GetParameters ().Length == (arg == null ? 0 : 1)) m = candidate;
+			foreach (MethodInfo candidate in type.GetMethods ()) {
+				ParameterInfo[] ps = candidate.GetParameters ();
+				if (candidate.Name == methodName && (ps.Length == 0 && arg == null || ps.Length == 1 && (arg != null || ps [0].ParameterType == typeof(object)))) m = candidate;
+			}
 			if (m == null) throw new ArgumentException ("no " + typeName + "." + methodName + (arg == null ? "()" : "(arg)"));
-			object[] args = arg == null ? null : new object[] { ParseArg (m.GetParameters () [0].ParameterType, arg) };
+			object[] args = m.GetParameters ().Length == 0 ? null : new object[] { arg == null ? null : Convert.ChangeType (arg, m.GetParameters () [0].ParameterType, CultureInfo.InvariantCulture) };
 			Debug.Log ("> " + step);
 			m.Invoke (targets [0], args);
 			PlayerLoop.Frame ();
 		}
-	}
-
-	static object ParseArg (Type type, string arg) {
-		if (type == typeof(object)) return null;
-		return Convert.ChangeType (arg, type, CultureInfo.InvariantCulture);
 	}
 }

@@ -1101,7 +1101,7 @@ public class MenuControl : MonoBehaviour
                     tempState = 4;
                     break;
                 }
-            for (a=0; a<GameData.sceneUnlock.Length; a++)
+            for (a=0; tempState == 0 && a<GameData.sceneUnlock.Length; a++)
                 if (GameData.sceneUnlock[a].gameMode == gameMode &&
                     GameData.sceneUnlock[a].missionID == missionsPassed-1)
                 {

@@ -112,8 +112,9 @@ public static class Scenes {
 		return ads;
 	}
 
-	// One step of a player: frames:N, key:Escape, tap:X,Y, click:LABEL, or a UI event: a public method of
-	// MenuControl (ButtonStore:1) or of another component (CSInterface.HandleRewarded), each followed by a frame.
+	// One step of a player: frames:N, key:Escape, tap:X,Y, click:LABEL, pref:KEY=N (a PlayerPrefs value, as the
+	// mission scene leaves them), or a UI event: a public method of MenuControl (ButtonStore:1) or of another
+	// component or Instance (CSInterface.HandleRewarded, Adunion4Unity.ShowFullScreenAd:10), then a frame.
 	public static void Step (string step) {
 		int colon = step.IndexOf (':');
 		string name = colon < 0 ? step : step.Substring (0, colon);
@@ -122,12 +123,14 @@ public static class Scenes {
 		else if (name == "key") PlayerLoop.ReleaseKey ((KeyCode)Enum.Parse (typeof(KeyCode), arg));
 		else if (name == "tap") PlayerLoop.Tap (float.Parse (arg.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (arg.Split (',') [1], CultureInfo.InvariantCulture));
 		else if (name == "click") PlayerLoop.PressButton (arg);
+		else if (name == "pref") PlayerPrefs.SetInt (arg.Split ('=') [0], int.Parse (arg.Split ('=') [1]));
 		else {
 			string typeName = name.Contains (".") ? name.Substring (0, name.IndexOf ('.')) : "MenuControl";
 			string methodName = name.Substring (name.IndexOf ('.') + 1);
 			Type type = typeof(MenuControl).Assembly.GetType (typeName);
-			UnityEngine.Object[] targets = UnityEngine.Object.FindObjectsOfType (type);
-			if (targets.Length == 0) throw new ArgumentException ("no " + typeName + " in the scene");
+			PropertyInfo instance = type.GetProperty ("Instance", BindingFlags.Public | BindingFlags.Static);
+			object target = instance != null ? instance.GetValue (null) : Array.Find (UnityEngine.Object.FindObjectsOfType (type), o => true);
+			if (target == null) throw new ArgumentException ("no " + typeName + " in the scene");
 			MethodInfo m = null;
 			foreach (MethodInfo candidate in type.GetMethods ()) {
 				ParameterInfo[] ps = candidate.GetParameters ();
@@ -136,7 +139,7 @@ public static class Scenes {
 			if (m == null) throw new ArgumentException ("no " + typeName + "." + methodName + (arg == null ? "()" : "(arg)"));
 			object[] args = m.GetParameters ().Length == 0 ? null : new object[] { arg == null ? null : Convert.ChangeType (arg, m.GetParameters () [0].ParameterType, CultureInfo.InvariantCulture) };
 			Debug.Log ("> " + step);
-			m.Invoke (targets [0], args);
+			m.Invoke (target, args);
 			PlayerLoop.Frame ();
 		}
 	}

@@ -15,13 +15,8 @@ namespace UnityEngine {
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
 		public static Vector2 operator * (float d, Vector2 a) { return new Vector2 (d * a.x, d * a.y); }
-		public static Vector2 operator * (Vector2 a, float d) { return d * a; }
 		public static implicit operator Vector3 (Vector2 v) { return new Vector3 (v.x, v.y, 0); }
 		public static implicit operator Vector2 (Vector3 v) { return new Vector2 (v.x, v.y); }
-
-		public override string ToString () {
-			return string.Format ("({0:0.0}, {1:0.0})", x, y);
-		}
 	}
 
 	public struct Vector3 {
@@ -42,11 +37,6 @@ namespace UnityEngine {
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator * (float d, Vector3 a) { return new Vector3 (d * a.x, d * a.y, d * a.z); }
-		public static Vector3 operator * (Vector3 a, float d) { return d * a; }
-
-		public override string ToString () {
-			return string.Format ("({0:0.0}, {1:0.0}, {2:0.0})", x, y, z);
-		}
 	}
 
 	public struct Quaternion {

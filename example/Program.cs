@@ -42,5 +42,8 @@ public static class Program {
 		if (menu.dialog.gameObject.activeSelf) Console.WriteLine ("dialog: " + menu.dialogTitle.text + " | " + menu.dialogDesc.text);
 		foreach (FieldInfo f in typeof(MenuControl).GetFields ())
 			if (f.Name.StartsWith ("canvas") && ((Transform)f.GetValue (menu)).gameObject.activeSelf) Console.WriteLine ("canvas up: " + f.Name);
+		foreach (FieldInfo f in typeof(MenuControl).GetFields ())
+			if ((f.Name.StartsWith ("panel") || f.Name.StartsWith ("menu") && f.Name != "menuCam") && f.GetValue (menu) is Transform && ((Transform)f.GetValue (menu)).gameObject.activeSelf)
+				Console.WriteLine ("panel up: " + f.Name);
 	}
 }

@@ -112,8 +112,19 @@ public static class Scenes {
 		return ads;
 	}
 
+	// What the mission scene leaves when mission ID of campaign MODE is passed, so the next start runs the reward.
+	static void Passed (int mode, int id) {
+		GameData.gameSave.campaignSave [mode].missionState [id] = 1;
+		GameData.SaveGame ();
+		PlayerPrefs.SetInt ("MissionPassed", 1);
+		PlayerPrefs.SetInt ("MenuID", 10);
+		PlayerPrefs.SetInt ("GameMode", mode);
+		PlayerPrefs.SetInt ("MissionID" + mode, id);
+	}
+
 	// One step of a player: frames:N, key:Escape, tap:X,Y, click:LABEL, pref:KEY=N (a PlayerPrefs value, as the
-	// mission scene leaves them), or a UI event: a public method of MenuControl (ButtonStore:1) or of another
+	// mission scene leaves them), passed:MODE,ID, set:WIDGET=V (a drag's Scrollbar value or ScrollRect velocity.x,
+	// then a frame), or a UI event (its result printed): a public method of MenuControl (ButtonStore:1) or of another
 	// component or Instance (CSInterface.HandleRewarded, Adunion4Unity.ShowFullScreenAd:10), then a frame.
 	public static void Step (string step) {
 		int colon = step.IndexOf (':');
@@ -124,7 +135,14 @@ public static class Scenes {
 		else if (name == "tap") PlayerLoop.Tap (float.Parse (arg.Split (',') [0], CultureInfo.InvariantCulture), float.Parse (arg.Split (',') [1], CultureInfo.InvariantCulture));
 		else if (name == "click") PlayerLoop.PressButton (arg);
 		else if (name == "pref") PlayerPrefs.SetInt (arg.Split ('=') [0], int.Parse (arg.Split ('=') [1]));
-		else {
+		else if (name == "passed") Passed (int.Parse (arg.Split (',') [0]), int.Parse (arg.Split (',') [1]));
+		else if (name == "set") {
+			object widget = typeof(MenuControl).GetField (arg.Split ('=') [0]).GetValue (MenuControl.instance);
+			float value = float.Parse (arg.Split ('=') [1], CultureInfo.InvariantCulture);
+			if (widget is UI.Scrollbar) ((UI.Scrollbar)widget).value = value;
+			else ((UI.ScrollRect)widget).velocity = new Vector2 (value, 0);
+			PlayerLoop.Frame ();
+		} else {
 			string typeName = name.Contains (".") ? name.Substring (0, name.IndexOf ('.')) : "MenuControl";
 			string methodName = name.Substring (name.IndexOf ('.') + 1);
 			Type type = typeof(MenuControl).Assembly.GetType (typeName);
@@ -139,7 +157,8 @@ public static class Scenes {
 			if (m == null) throw new ArgumentException ("no " + typeName + "." + methodName + (arg == null ? "()" : "(arg)"));
 			object[] args = m.GetParameters ().Length == 0 ? null : new object[] { arg == null ? null : Convert.ChangeType (arg, m.GetParameters () [0].ParameterType, CultureInfo.InvariantCulture) };
 			Debug.Log ("> " + step);
-			m.Invoke (target, args);
+			object result = m.Invoke (target, args);
+			if (m.ReturnType != typeof(void)) Console.WriteLine ("< " + result);
 			PlayerLoop.Frame ();
 		}
 	}

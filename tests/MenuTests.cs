@@ -93,6 +93,12 @@ public class MenuTests : GameTest {
 		Assert.Equal (2, mc.missionID [1]);
 		Assert.True (Up (mc.menuLocked));
 		Assert.Equal ("5", mc.textUnlockGold.text);
+		Assert.Equal ("Mission 3", mc.menuMission.textDescript.text);
+		Assert.Same (mc.menuMission.missionPics.picsCamp01 [2], mc.menuMission.missionPics.missionPic.sprite);
+
+		Steps ("ButtonMissionR");
+		Assert.Equal ("Mission 4", mc.menuMission.textDescript.text);
+		Assert.Same (mc.menuMission.missionPics.picsCamp01 [3], mc.menuMission.missionPics.missionPic.sprite);
 	}
 
 	[Fact]

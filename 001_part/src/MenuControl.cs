@@ -1295,6 +1295,7 @@ public class MenuControl : MonoBehaviour
             menuLocked.gameObject.SetActive(true);
             menuUnlocked.gameObject.SetActive(false);
         }
+        menuMission.InitMission();
     }
 
     public virtual void ButtonMission()

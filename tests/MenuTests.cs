@@ -125,22 +125,17 @@ public class MenuTests : GameTest {
 		Assert.Equal ("Not Enough Gold", mc.dialogTitle.text);
 	}
 
-	// A mission passed: the mission scene left these in the save and PlayerPrefs.
-	MenuControl AfterMission (int gameMode, int passed, int missionID) {
+	// The first missions of a campaign passed, as the mission scene leaves them, then the next start.
+	MenuControl AfterMission (int gameMode, int passed) {
 		GameData.Init ();
-		for (int i = 0; i < passed; i++) Save.campaignSave [gameMode].missionState [i] = 1;
-		GameData.SaveGame ();
+		for (int i = 0; i < passed; i++) Steps ("passed:" + gameMode + "," + i);
 		GameData.gameSave = null;
-		PlayerPrefs.SetInt ("MissionPassed", 1);
-		PlayerPrefs.SetInt ("MenuID", 10);
-		PlayerPrefs.SetInt ("GameMode", gameMode);
-		PlayerPrefs.SetInt ("MissionID" + gameMode, missionID);
 		return Menu ("frames:80");
 	}
 
 	[Fact]
 	public void RewardSequenceGivesGoldUnlocksSceneAndGoesOn () {
-		MenuControl mc = AfterMission (0, 5, 4);
+		MenuControl mc = AfterMission (0, 5);
 		Assert.Equal (20, Save.diamonds);
 		Assert.Equal ("Campaign Reward", mc.dialogTitle.text);
 		Assert.Equal ("50% completed", mc.textRewardPercent.text);
@@ -158,7 +153,7 @@ public class MenuTests : GameTest {
 
 	[Fact]
 	public void RewardStatesRateDialogAndEndOfTraining () {
-		MenuControl mc = AfterMission (1, 5, 4);
+		MenuControl mc = AfterMission (1, 5);
 		Assert.Equal ("Rate Us", mc.dialogTitle.text);
 		Assert.Equal (6, mc.rewardState);
 		Steps ("ButtonRate", "frames:35");
@@ -166,7 +161,7 @@ public class MenuTests : GameTest {
 		Assert.Equal (3, mc.rewardState);
 
 		Restart ();
-		mc = AfterMission (0, 10, 9);
+		mc = AfterMission (0, 10);
 		Assert.Equal (30, Save.diamonds);
 		Steps ("ButtonCancel", "ButtonCancel", "frames:35", "frames:50");
 		Assert.Equal (1, Save.sceneUnlock [2]);
@@ -186,9 +181,7 @@ public class MenuTests : GameTest {
 		Assert.Same (mc.picsLocked, mc.imageScene [1].sprite);
 		Assert.True (Up (mc.panelSceneUnlocked));
 
-		Steps ("SceneDragBegin");
-		mc.scrollScene.velocity = new Vector2 (-600, 0);
-		Steps ("SceneDragEnd", "ToggleSky:2");
+		Steps ("SceneDragBegin", "set:scrollScene=-600", "SceneDragEnd", "ToggleSky:2");
 		Assert.Equal (1, mc.mapID);
 		Assert.True (Up (mc.panelSceneLocked) && !Up (mc.panelSceneUnlocked));
 		Assert.Equal (2, mc.skyID);
@@ -367,8 +360,7 @@ public class MenuTests : GameTest {
 		Assert.Equal ("Settings", mc.textTitle.text);
 		Assert.True (Up (mc.canvasSetting) && mc.toggleSettings [0].isOn);
 		Assert.False (Up (mc.panelSettings [1]));
-		mc.barVolume.value = 0.3f;
-		Steps ("BarVolume", "ButtonBack");
+		Steps ("set:barVolume=0.3", "BarVolume", "ButtonBack");
 		Assert.Equal (0.3f, mc.menu_music.volume);
 
 		Restart ();

@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api): every load succeeds and raises
 #pragma warning disable 67
-// OnAdLoaded; Show raises the opening events and uses the ad up. Not Google's code.
+// OnAdLoaded; Show raises the opening events and uses the ad up; Destroy logs. Not Google's code.
 using System;
 using System.Collections.Generic;
 
@@ -71,6 +71,11 @@ namespace GoogleMobileAds.Api {
 			if (OnAdOpening != null) OnAdOpening (this, EventArgs.Empty);
 		}
 
+		public virtual void Destroy () {
+			loaded = false;
+			UnityEngine.Debug.Log ("[ads] interstitial destroyed");
+		}
+
 		protected void Closed () {
 			if (OnAdClosed != null) OnAdClosed (this, EventArgs.Empty);
 		}
@@ -84,7 +89,7 @@ namespace GoogleMobileAds.Api {
 			UnityEngine.Debug.Log ("[ads] banner shown");
 		}
 
-		public void Destroy () {
+		public override void Destroy () {
 			UnityEngine.Debug.Log ("[ads] banner destroyed");
 		}
 	}

@@ -531,7 +531,7 @@ public class MenuControl : MonoBehaviour
                 GameData.gameSave.fuelTime = System.DateTime.UtcNow.Ticks + GameData.fuelTicks;
             }
             GameData.SaveGame();
-            if (GameData.gameSave.fuel == GameData.maxFuel && rewardState == 0)
+            if (GameData.gameSave.fuel == GameData.maxFuel && rewardState == 0 && buttonDialFuel.gameObject.activeSelf)
             {
                 dialogDesc.text = menuText.tarrDynamic[19];
                 textTime.gameObject.SetActive(false);
@@ -1536,34 +1536,36 @@ public class MenuControl : MonoBehaviour
 
     public virtual void SaveMission()
     {
-        var file = new System.IO.FileStream(Application.persistentDataPath + "/Mission.dat",
-                                            System.IO.FileMode.Create, System.IO.FileAccess.Write);
-        var writer = new System.IO.BinaryWriter(file);
-        writer.Write(gameMode);
-        writer.Write(mapID);
-        writer.Write(skyID);
-        writer.Write(planeID);
-        for (int i=0; i<3; i++) writer.Write(missionID[i]);
-        for (int j=0; j<4; j++) writer.Write(playerSpec[j]);
+        using (var file = new System.IO.FileStream(Application.persistentDataPath + "/Mission.dat",
+                                            System.IO.FileMode.Create, System.IO.FileAccess.Write))
+        {
+            var writer = new System.IO.BinaryWriter(file);
+            writer.Write(gameMode);
+            writer.Write(mapID);
+            writer.Write(skyID);
+            writer.Write(planeID);
+            for (int i=0; i<3; i++) writer.Write(missionID[i]);
+            for (int j=0; j<4; j++) writer.Write(playerSpec[j]);
 
-        writer.Close();
-        file.Close();
+            writer.Close();
+        }
     }
 
     public virtual void LoadMission()
     {
-        var file = new System.IO.FileStream(Application.persistentDataPath + "/Mission.dat",
-                                                System.IO.FileMode.Open, System.IO.FileAccess.Read);
-        var reader = new System.IO.BinaryReader(file);
-        gameMode = reader.ReadInt32();
-        mapID = reader.ReadInt32();
-        skyID = reader.ReadInt32();
-        planeID = reader.ReadInt32();
-        for (int i=0; i<3; i++) missionID[i] = reader.ReadInt32();
-        for (int j=0; j<4; j++) playerSpec[j] = reader.ReadSingle();
+        using (var file = new System.IO.FileStream(Application.persistentDataPath + "/Mission.dat",
+                                                System.IO.FileMode.Open, System.IO.FileAccess.Read))
+        {
+            var reader = new System.IO.BinaryReader(file);
+            gameMode = reader.ReadInt32();
+            mapID = reader.ReadInt32();
+            skyID = reader.ReadInt32();
+            planeID = reader.ReadInt32();
+            for (int i=0; i<3; i++) missionID[i] = reader.ReadInt32();
+            for (int j=0; j<4; j++) playerSpec[j] = reader.ReadSingle();
 
-        reader.Close();
-        file.Close();
+            reader.Close();
+        }
 
         PlayerPrefs.SetInt("GameMode",gameMode);
         PlayerPrefs.SetInt("MapID",mapID);
@@ -1854,6 +1856,8 @@ public class MenuControl : MonoBehaviour
     }
     public virtual void ButtonUpgradeFin(int sID)
     {
+        finishUD = (long)(2 * (Mathf.Pow((float)new System.TimeSpan(GameData.gameSave.planeSave[planeID].upgradeTime[sID] - System.DateTime.UtcNow.Ticks).TotalMinutes,0.33f)));
+        if (finishUD < 1) finishUD = 1;
         if (GameData.gameSave.diamonds >= finishUD)
         {
             PlaySound(0);

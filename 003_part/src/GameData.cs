@@ -411,12 +411,10 @@ public class GameData : MonoBehaviour {
 		//Save Game LOCAL
 		string _path = Application.persistentDataPath + "/wos.bin";
 		// The single save file in the app's persistent folder. LoadGame reads this same path.
-		FileStream _file = new FileStream (_path, FileMode.OpenOrCreate, FileAccess.ReadWrite);
-
-		BinaryFormatter _bf = new BinaryFormatter ();
-		_bf.Serialize (_file, GameData.gameSave);
-
-		_file.Close ();
+		using (FileStream _file = new FileStream (_path, FileMode.OpenOrCreate, FileAccess.ReadWrite)) {
+			BinaryFormatter _bf = new BinaryFormatter ();
+			_bf.Serialize (_file, GameData.gameSave);
+		}
 	}
 
 	//load data
@@ -424,15 +422,13 @@ public class GameData : MonoBehaviour {
 		string _path = Application.persistentDataPath + "/wos.bin";
 
 		if (File.Exists (_path)) {
-			FileStream _file = new FileStream (_path, FileMode.Open, FileAccess.Read);
-
-			BinaryFormatter _bf = new BinaryFormatter ();
-			_bf.Binder = new SaveGameBinder ();
-			// With `as`, a root of any other type gives null instead of throwing. The method
-			// returns true whenever the file exists, and deserialization errors propagate.
-			GameData.gameSave = _bf.Deserialize (_file) as GAMESAVE;
-
-			_file.Close ();
+			using (FileStream _file = new FileStream (_path, FileMode.Open, FileAccess.Read)) {
+				BinaryFormatter _bf = new BinaryFormatter ();
+				_bf.Binder = new SaveGameBinder ();
+				// With `as`, a root of any other type gives null instead of throwing. The method
+				// returns true whenever the file exists, and deserialization errors propagate.
+				GameData.gameSave = _bf.Deserialize (_file) as GAMESAVE;
+			}
 
 			return true;
 		}

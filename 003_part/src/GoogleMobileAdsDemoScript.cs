@@ -81,9 +81,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
             0.1f * Screen.height);
 
         if (GUI.Button(bannerShowRect, "Show Banner")) {
-            // Needs a prior Request Banner press, because bannerView is only assigned in
-            // RequestBanner. Destroy below has the same requirement.
-            this.bannerView.Show();
+            // Does nothing before a Request Banner press, because bannerView is only assigned in
+            // RequestBanner. Destroy below is the same.
+            if (this.bannerView != null) this.bannerView.Show();
         }
 
         Rect bannerDestroyRect = new Rect(0.1f * Screen.width,
@@ -92,7 +92,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
             0.1f * Screen.height);
 
         if (GUI.Button(bannerDestroyRect, "Destroy Banner")) {
-            this.bannerView.Destroy();
+            if (this.bannerView != null) this.bannerView.Destroy();
         }
 
         Rect interstitialRect = new Rect(0.1f * Screen.width,
@@ -140,11 +140,12 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Each press creates a new top-positioned SmartBanner view with its own handlers and replaces
-    /// the reference held in bannerView.
+    /// Each press destroys the banner view held in bannerView, then creates a new top-positioned
+    /// SmartBanner view with its own handlers in its place.
     /// </summary>
     void RequestBanner() {
         string adUnitId = "INSERT_ANDROID_BANNER_AD_UNIT_ID_HERE";
+        if (this.bannerView != null) this.bannerView.Destroy();
         
         // Initialize BannerView
         this.bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
@@ -161,11 +162,12 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Each press creates a new InterstitialAd with its own handlers. ShowInterstitial shows it
-    /// once IsLoaded reports true.
+    /// Each press destroys the previous InterstitialAd and creates a new one with its own handlers.
+    /// ShowInterstitial shows it once IsLoaded reports true.
     /// </summary>
     void RequestInterstitial() {
         string adUnitId = "INSERT_ANDROID_INTERSTITIAL_AD_UNIT_ID_HERE";
+        if (this.interstitial != null) this.interstitial.Destroy();
 
         // Initialize an InterstitialAd.
         this.interstitial = new InterstitialAd (adUnitId);
@@ -221,9 +223,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     }
 
     private void ShowInterstitial() {
-        // Tapping Show before the load finishes only logs a message. Show is never called on an ad
-        // that isn't loaded.
-        if (this.interstitial.IsLoaded()) {
+        // Tapping Show before a request or before the load finishes only logs a message. Show is
+        // never called on an ad that isn't loaded.
+        if (this.interstitial != null && this.interstitial.IsLoaded()) {
             this.interstitial.Show();
         } else {
             MonoBehaviour.print("Interstitial is not ready yet.");

@@ -14,7 +14,7 @@ public static class Scenes {
 		{ "playerSpec", 4 }, { "toggleCMode", 2 }, { "dotSprite", 3 }, { "imageScene", 6 }, { "picsScene", 6 },
 		{ "picsCampaign", 3 }, { "textPrice", 15 }, { "uiTutorial", 4 }, { "rewardHide", 4 }, { "upgradeEnabled", 2 },
 		{ "upgradeDisabled", 2 }, { "textUTime", 4 }, { "textSpecStages", 4 }, { "textBPrice", 2 }, { "textUPrice", 4 },
-		{ "textUPriceGold", 4 }, { "textUFPrice", 4 }, { "textUFinished", 2 }, { "buttonUpgradeBuy", 4 },
+		{ "textUPriceGold", 4 }, { "textUFPrice", 4 }, { "finishUD", 4 }, { "textUFinished", 2 }, { "buttonUpgradeBuy", 4 },
 		{ "buttonUpgradeBuyGold", 4 }, { "buttonUpgradeFin", 4 }, { "toggleSky", 3 }, { "toggleSettings", 3 },
 		{ "panelSettings", 3 }, { "buttonCloud", 2 }, { "uiSpec", 4 }, { "uiDelta", 4 }, { "splashPics", 3 },
 		{ "sound_clips", 4 }

@@ -251,7 +251,7 @@ public class MenuTests : GameTest {
 		Assert.Equal (2, Save.planeSave [0].upgradeState [0]);
 		Assert.True (Up (mc.buttonUpgradeFin [0]));
 		Steps ("ButtonUpgradeFin:0", "ButtonBuyUpgradeGold:1");
-		Assert.Equal (10 - mc.finishUD, Save.diamonds);
+		Assert.Equal (10 - mc.finishUD [0], Save.diamonds);
 		Assert.Equal (new[] { 1, 1, 0, 0 }, Save.planeSave [0].upgradeStage);
 		Assert.Equal ("2/20", mc.textUFinished [0].text);
 	}

@@ -170,7 +170,7 @@ public class MenuControl : MonoBehaviour
     public long diamonds;
     public int fuel;
     public long finishBD;
-    public long finishUD;
+    public long[] finishUD = new long[4];
     public long startTicks;
     public int frameCount;
 
@@ -627,9 +627,9 @@ public class MenuControl : MonoBehaviour
                             hours.ToString("D2")+":"+timeSpan.Minutes.ToString("D2")+":"+
                             timeSpan.Seconds.ToString("D2");
 
-                        finishUD = (long)(2 * (Mathf.Pow((float)timeSpan.TotalMinutes,0.33f)));
-                        if (finishUD < 1) finishUD = 1;
-                        textUFPrice[i].text = finishUD.ToString("#,##0");
+                        finishUD[i] = (long)(2 * (Mathf.Pow((float)timeSpan.TotalMinutes,0.33f)));
+                        if (finishUD[i] < 1) finishUD[i] = 1;
+                        textUFPrice[i].text = finishUD[i].ToString("#,##0");
                     }
                 }
             }
@@ -1856,13 +1856,11 @@ public class MenuControl : MonoBehaviour
     }
     public virtual void ButtonUpgradeFin(int sID)
     {
-        finishUD = (long)(2 * (Mathf.Pow((float)new System.TimeSpan(GameData.gameSave.planeSave[planeID].upgradeTime[sID] - System.DateTime.UtcNow.Ticks).TotalMinutes,0.33f)));
-        if (finishUD < 1) finishUD = 1;
-        if (GameData.gameSave.diamonds >= finishUD)
+        if (GameData.gameSave.diamonds >= finishUD[sID])
         {
             PlaySound(0);
-            GameData.gameSave.diamonds -= finishUD;
-            GameData.gameSave.totalGoldSpent += finishUD;
+            GameData.gameSave.diamonds -= finishUD[sID];
+            GameData.gameSave.totalGoldSpent += finishUD[sID];
             GameData.gameSave.planeSave[planeID].upgradeState[sID] = 0;
             GameData.gameSave.planeSave[planeID].upgradeStage[sID] += 1;
             GameData.gameSave.planeSave[planeID].upgradeTime[sID] = 0;

@@ -198,7 +198,7 @@ public class MenuControl : MonoBehaviour
 
     public virtual void Awake()
     {
-        canvasMain.gameObject.transform.GetChild(4).transform.gameObject.SetActive(false);  //成就放在channelSDK界面上面了
+        canvasMain.GetChild(4).gameObject.SetActive(false);  //成就放在channelSDK界面上面了
 
         Adunion4Unity.Instance.ShowVideoIcon("DIAMOND","14",40,1,176,53,false);//钻石按钮┶点击自动弹出视频
 
@@ -492,7 +492,7 @@ public class MenuControl : MonoBehaviour
             else if (fadeDir == 1 && fadeCount == 60)
             {
                 (splashImage.GetComponent(typeof(UI.RawImage)) as UI.RawImage).texture =
-                    splashPics[(int)(GameData.gameSave.missionStarts%splashPics.Length)];
+                    splashPics[GameData.gameSave.missionStarts%splashPics.Length];
                 splashImage.gameObject.SetActive(true);
                 textTips.text = menuText.tips[tips_i];
                 tips_i++;
@@ -509,21 +509,17 @@ public class MenuControl : MonoBehaviour
 
     public virtual void UpdateTime()
     {
-        System.TimeSpan timeSpan;
-        long timeRemaining;
-
-        timeSpan = new System.TimeSpan();
-        timeRemaining = System.DateTime.UtcNow.Ticks - GameData.gameSave.fuelTime;
-        timeSpan = new System.TimeSpan(-timeRemaining);
+        long fuelOverdue = System.DateTime.UtcNow.Ticks - GameData.gameSave.fuelTime;
+        System.TimeSpan timeSpan = new System.TimeSpan(-fuelOverdue);
         textTime.text = timeSpan.Hours.ToString("D2")+":"+timeSpan.Minutes.ToString("D2")+":"+
             timeSpan.Seconds.ToString("D2");
 
-        if (timeRemaining > 0)
+        if (fuelOverdue > 0)
         {
-            long q = timeRemaining/GameData.fuelTicks;
+            long q = fuelOverdue/GameData.fuelTicks;
             GameData.gameSave.fuel = (int)(GameData.gameSave.fuel + (q+1));
-            timeRemaining -= GameData.fuelTicks*q;
-            GameData.gameSave.fuelTime = System.DateTime.UtcNow.Ticks + GameData.fuelTicks -timeRemaining;
+            fuelOverdue -= GameData.fuelTicks*q;
+            GameData.gameSave.fuelTime = System.DateTime.UtcNow.Ticks + GameData.fuelTicks -fuelOverdue;
 
             if (GameData.gameSave.fuel > GameData.maxFuel)
             {
@@ -540,7 +536,7 @@ public class MenuControl : MonoBehaviour
             }
         }
 
-        for (long p=0; p<GameData.gameSave.planeSave.Length; p++)
+        for (int p=0; p<GameData.gameSave.planeSave.Length; p++)
         {
             if (GameData.gameSave.planeSave[p].state == 2)
             {
@@ -605,7 +601,7 @@ public class MenuControl : MonoBehaviour
                 }
             }
 
-            for (long i=0; i<GameData.gameSave.planeSave[p].upgradeState.Length; i++)
+            for (int i=0; i<GameData.gameSave.planeSave[p].upgradeState.Length; i++)
             {
                 if (GameData.gameSave.planeSave[p].upgradeState[i] == 2)
                 {
@@ -641,7 +637,7 @@ public class MenuControl : MonoBehaviour
         if (funds != GameData.gameSave.funds)
         {
             funds = (long)(funds + 0.05f*(GameData.gameSave.funds - funds));
-            if (Mathf.Abs((float)(GameData.gameSave.funds-funds)) < 20) funds = GameData.gameSave.funds;
+            if (Mathf.Abs(GameData.gameSave.funds-funds) < 20) funds = GameData.gameSave.funds;
             textFund.text = funds.ToString("#,##0");
             if (!isFundPlay)
             {
@@ -657,7 +653,7 @@ public class MenuControl : MonoBehaviour
 
         if (diamonds != GameData.gameSave.diamonds)
         {
-            if (Mathf.Abs((float)(GameData.gameSave.diamonds-diamonds)) > 100) diamonds = (long)(diamonds + 0.05f*(GameData.gameSave.diamonds - diamonds));
+            if (Mathf.Abs(GameData.gameSave.diamonds-diamonds) > 100) diamonds = (long)(diamonds + 0.05f*(GameData.gameSave.diamonds - diamonds));
             else if (diamonds < GameData.gameSave.diamonds) diamonds ++;
             else if (diamonds > GameData.gameSave.diamonds) diamonds --;
             textDiamond.text = diamonds.ToString("#,##0");
@@ -733,9 +729,8 @@ public class MenuControl : MonoBehaviour
             specScale.x = value;
             uiSpec[i].localScale = specScale;
             planePV[pID] += uiSpec[i].localScale.x;
-            float radl = 0.0f;
             Vector3 deltaScale = uiDelta[i].localScale;
-            deltaScale.x = radl;
+            deltaScale.x = 0;
             uiDelta[i].localScale = deltaScale;
             textSpecStages[i].text = GameData.gameSave.planeSave[pID].upgradeStage[i].ToString()+
                 "<size=30>/ 5</size>";
@@ -751,9 +746,8 @@ public class MenuControl : MonoBehaviour
                 Vector3 specScale = uiSpec[j].localScale;
                 specScale.x = value;
                 uiSpec[j].localScale = specScale;
-                float radl = 0.0f;
                 Vector3 deltaScale = uiDelta[j].localScale;
-                deltaScale.x = radl;
+                deltaScale.x = 0;
                 uiDelta[j].localScale = deltaScale;
             }
             panelStart.gameObject.SetActive(false);
@@ -933,15 +927,15 @@ public class MenuControl : MonoBehaviour
 
     public virtual void ButtonSettings()
     {
-        for (int j = 0; j < canvasMain.gameObject.transform.childCount; j++) {
-            string name = canvasMain.gameObject.transform.GetChild(j).name;
+        for (int j = 0; j < canvasMain.childCount; j++) {
+            string name = canvasMain.GetChild(j).name;
             Debug.Log(name+"---"+j);
-            Debug.Log(( canvasMain.gameObject.transform.FindChild(name) ).GetType());
+            Debug.Log(canvasMain.FindChild(name).GetType());
         }
-        Debug.Log("--------------------------------"+(canvasMain.gameObject.transform.GetChild(3)).transform.childCount);
-        for (int i = 0; i < (canvasMain.gameObject.transform.GetChild(3)).transform.childCount; i++) {
-            Debug.Log((canvasMain.gameObject.transform.GetChild((3)).transform.GetChild((i))).name+"---"+i);
-            Debug.Log(( canvasMain.gameObject.transform.GetChild((3)).transform.GetChild((i)) ).GetType());
+        Debug.Log("--------------------------------"+canvasMain.GetChild(3).childCount);
+        for (int i = 0; i < canvasMain.GetChild(3).childCount; i++) {
+            Debug.Log(canvasMain.GetChild(3).GetChild(i).name+"---"+i);
+            Debug.Log(canvasMain.GetChild(3).GetChild(i).GetType());
         }
 
         canvasMain.gameObject.SetActive(false);
@@ -1339,9 +1333,8 @@ public class MenuControl : MonoBehaviour
         int i;
         for (i=0; i<4; i++)
         {
-            float radl = 0.0f;
             Vector3 deltaScale = uiDelta[i].localScale;
-            deltaScale.x = radl;
+            deltaScale.x = 0;
             uiDelta[i].localScale = deltaScale;
         }
         menuPlane.gameObject.SetActive(true);
@@ -1727,9 +1720,8 @@ public class MenuControl : MonoBehaviour
             uiSpec[i].localScale = specScale;
             planePV[planeID] += GameData.planeData[planeID].spec[i]+tempP;
 
-            float radl = 0.0f;
             Vector3 deltaScale = uiDelta[i].localScale;
-            deltaScale.x = radl;
+            deltaScale.x = 0;
             uiDelta[i].localScale = deltaScale;
             textSpecStages[i].text = GameData.gameSave.planeSave[planeID].upgradeStage[i].ToString()+
                 "<size=30>/ 5</size>";
@@ -2211,9 +2203,8 @@ public class MenuControl : MonoBehaviour
             textTitle.text = menuText.tarrDynamic[3];
             for (int i=0; i<4; i++)
             {
-                float radl = 0.0f;
                 Vector3 deltaScale = uiDelta[i].localScale;
-                deltaScale.x = radl;
+                deltaScale.x = 0;
                 uiDelta[i].localScale = deltaScale;
             }
             menuPlane.gameObject.SetActive(true);
@@ -2228,9 +2219,8 @@ public class MenuControl : MonoBehaviour
             textTitle.text = menuText.tarrDynamic[3];
             for (int i=0; i<4; i++)
             {
-                float radl = 0.0f;
                 Vector3 deltaScale = uiDelta[i].localScale;
-                deltaScale.x = radl;
+                deltaScale.x = 0;
                 uiDelta[i].localScale = deltaScale;
             }
             menuPlane.gameObject.SetActive(true);
@@ -2245,9 +2235,8 @@ public class MenuControl : MonoBehaviour
             textTitle.text = menuText.tarrDynamic[3];
             for (int i=0; i<4; i++)
             {
-                float radl = 0.0f;
                 Vector3 deltaScale = uiDelta[i].localScale;
-                deltaScale.x = radl;
+                deltaScale.x = 0;
                 uiDelta[i].localScale = deltaScale;
             }
             menuPlane.gameObject.SetActive(true);
@@ -2262,9 +2251,8 @@ public class MenuControl : MonoBehaviour
             textTitle.text = menuText.tarrDynamic[3];
             for (int i=0; i<4; i++)
             {
-                float radl = 0.0f;
                 Vector3 deltaScale = uiDelta[i].localScale;
-                deltaScale.x = radl;
+                deltaScale.x = 0;
                 uiDelta[i].localScale = deltaScale;
             }
             //使用同一个方法修改icon类型
@@ -2619,10 +2607,6 @@ public class MenuControl : MonoBehaviour
             GameData.SaveGame();
         });
 
-    }
-
-    public virtual void Main()
-    {
     }
 
 }

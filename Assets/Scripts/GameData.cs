@@ -162,16 +162,16 @@ public class GameData : MonoBehaviour {
 		gameSave = new GAMESAVE ();
 		gameSave.funds = 10000;
 		gameSave.diamonds = 10;
-		gameSave.fuel = 10;
-		// 3,000,000,000 ticks × 100 ns = 300 s, which is five minutes from now in UTC.
-		gameSave.fuelTime = DateTime.UtcNow.Ticks + 3000000000;//5 mins//5 min in TICKS//58bit
+		gameSave.fuel = maxFuel;
+		// The next fuel is due fuelTicks (five minutes) from now, in UTC.
+		gameSave.fuelTime = DateTime.UtcNow.Ticks + fuelTicks;
 
 		campaignData = new CAMPAIGNDATA[3];//phase campaign
 		gameSave.campaignSave = new CAMPAIGNSAVE[3];//phase campaign
 
 		// Campaign 0 has 10 missions, and campaigns 1 and 2 have 30. missionState is sized to
 		// match missionData so both take the same index.
-		for (long i = 0; i < campaignData.Length; i++) {
+		for (int i = 0; i < campaignData.Length; i++) {
 			campaignData [i] = new CAMPAIGNDATA ();
 			gameSave.campaignSave [i] = new CAMPAIGNSAVE ();
 
@@ -183,7 +183,7 @@ public class GameData : MonoBehaviour {
 				gameSave.campaignSave [i].missionState = new int[30];//mission campaign
 			}
 
-			for (long j = 0; j < campaignData[i].missionData.Length; j++) {
+			for (int j = 0; j < campaignData[i].missionData.Length; j++) {
 				campaignData [i].missionData [j] = new MISSIONDATA ();
 				campaignData [i].missionData [j].descript = String.Empty;
 
@@ -213,7 +213,7 @@ public class GameData : MonoBehaviour {
 		planeData = new PLANEDATA[13];//plane active plus training plus target
 		gameSave.planeSave = new PLANESAVE[13];
 
-		for (long i = 0; i < planeData.Length; i++) {
+		for (int i = 0; i < planeData.Length; i++) {
 			planeData [i] = new PLANEDATA ();
 			// Plane 0 costs 10,000, plane 3 costs 100,000 and plane 12 costs 1,450,000.
 			planeData [i].priceFund = 10000 * (i * i + 1);//100000
@@ -234,7 +234,7 @@ public class GameData : MonoBehaviour {
 
 			// Bounded by upgradeData.Length (5), and it also fills spec and plus. Those three
 			// lengths must stay equal or this throws IndexOutOfRangeException.
-			for (long j = 0; j < planeData [i].upgradeData.Length; j++) {
+			for (int j = 0; j < planeData [i].upgradeData.Length; j++) {
 				planeData [i].spec [j] = 0.2f;
 				planeData [i].plus [j] = 0.1f;
 
@@ -247,7 +247,7 @@ public class GameData : MonoBehaviour {
 				planeData [i].upgradeData [j].time = 300000000L * (j+5) * (i+1);//30min - 17h
 			}
 
-			for (long j = 0; j < gameSave.planeSave[i].upgradeState.Length; j++) {
+			for (int j = 0; j < gameSave.planeSave[i].upgradeState.Length; j++) {
 				gameSave.planeSave [i].upgradeState [j] = 0;
 				gameSave.planeSave [i].upgradeStage [j] = 0;
 				gameSave.planeSave [i].upgradeTime [j] = 0;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Adunion4Unity
 {
-		private readonly string AdndroidAdPackageName = "com.sdkcalloct.UnityCallOctOnline";
+		private readonly string AndroidAdClassName = "com.sdkcalloct.UnityCallOctOnline";
 	
 		private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
 
@@ -32,7 +32,7 @@ public class Adunion4Unity
 		private void Init() {
 			
 			if (mAndroidAdClass == null) {
-				mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+				mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
 			}
 			if(mAndroidPayClass == null){
 				mAndroidPayClass = new AndroidJavaClass(AndroidPayClassName);
@@ -161,8 +161,7 @@ public class Adunion4Unity
 		{
 				System.DateTime unixEpoch = new System.DateTime (1970, 1, 1);
 				System.TimeSpan ts = System.DateTime.Now - unixEpoch;
-				long tm = ts.Ticks / 10000000;
-				return tm;
+				return ts.Ticks / System.TimeSpan.TicksPerSecond;
 		}
 		
 		//显示alert

@@ -108,13 +108,13 @@ public class CSInterface : MonoBehaviour {
 
 	public void csSetTime (double playTime) {
 		// Casting to int truncates. Example: 3725.9 s → 3725 → hh 1, mm 2, ss 5.
-		long v1 = (int)playTime;
+		long seconds = (int)playTime;
 
-		hh = (int)(v1 / 3600.0);
-		v1 -= hh * 3600;
-		mm = (int)(v1 / 60.0);
-		v1 -= mm * 60;
-		ss = (int)v1;
+		hh = (int)(seconds / 3600.0);
+		seconds -= hh * 3600;
+		mm = (int)(seconds / 60.0);
+		seconds -= mm * 60;
+		ss = (int)seconds;
 	}
 
 	public void csSetProgress (float progress) {

@@ -1475,15 +1475,15 @@ public class MenuControl : MonoBehaviour
             }
         }
 
-        int mode;
-        if (gameMode < 10) mode = GameData.campaignData[gameMode].missionData[missionID[gameMode]].fuel;
-        else if (gameMode == 20) mode = 0; // survival
-        else mode = 3; // hanger
+        int fuelCost;
+        if (gameMode < 10) fuelCost = GameData.campaignData[gameMode].missionData[missionID[gameMode]].fuel;
+        else if (gameMode == 20) fuelCost = 0; // survival
+        else fuelCost = 3; // hanger
 
-        if (GameData.gameSave.fuel >= mode)
+        if (GameData.gameSave.fuel >= fuelCost)
         {
             PlaySound(0);
-            GameData.gameSave.fuel -= mode;
+            GameData.gameSave.fuel -= fuelCost;
 
             // GameSettings
             PlayerPrefs.SetInt("GameMode",gameMode);
@@ -1521,7 +1521,7 @@ public class MenuControl : MonoBehaviour
         {
             PlaySound(1);
             dialogTitle.text = menuText.tarrDynamic[32];
-            dialogDesc.text = menuText.tarrDynamic[33]+ mode.ToString("#,##0") +menuText.tarrDynamic[34];
+            dialogDesc.text = menuText.tarrDynamic[33]+ fuelCost.ToString("#,##0") +menuText.tarrDynamic[34];
             dialog.gameObject.SetActive(true);
             DialogButton(4);
         }
@@ -1711,14 +1711,14 @@ public class MenuControl : MonoBehaviour
         planePV[planeID] = 0;
         for (int i=0; i<4; i++)
         {
-            int tempU = GameData.gameSave.planeSave[planeID].upgradeStage[i];
-            float tempP = tempU*GameData.planeData[planeID].plus[i];
-            float value = GameData.planeData[planeID].spec[i] + tempP;
+            int stage = GameData.gameSave.planeSave[planeID].upgradeStage[i];
+            float delta = stage*GameData.planeData[planeID].plus[i];
+            float value = GameData.planeData[planeID].spec[i] + delta;
 
             Vector3 specScale = uiSpec[i].localScale;
             specScale.x = value;
             uiSpec[i].localScale = specScale;
-            planePV[planeID] += GameData.planeData[planeID].spec[i]+tempP;
+            planePV[planeID] += GameData.planeData[planeID].spec[i]+delta;
 
             Vector3 deltaScale = uiDelta[i].localScale;
             deltaScale.x = 0;
@@ -1726,29 +1726,29 @@ public class MenuControl : MonoBehaviour
             textSpecStages[i].text = GameData.gameSave.planeSave[planeID].upgradeStage[i].ToString()+
                 "<size=30>/ 5</size>";
             SPECS += GameData.gameSave.planeSave[planeID].upgradeStage[i];
-            if (tempU+1 <= 5)
+            if (stage+1 <= 5)
             {
                 if (GameData.gameSave.planeSave[planeID].upgradeState[i] == 0)
                 {
                     textUTime[i].text = menuText.tarrDynamic[17];
-                    tempP = (tempU+1)*GameData.planeData[planeID].plus[i];
+                    delta = (stage+1)*GameData.planeData[planeID].plus[i];
                     if (menuID == 12 || menuID == 22 || menuID == 32 || menuID == 42)
                     {
-                        value = GameData.planeData[planeID].spec[i]+tempP;
+                        value = GameData.planeData[planeID].spec[i]+delta;
                         deltaScale = uiDelta[i].localScale;
                         deltaScale.x = value;
                         uiDelta[i].localScale = deltaScale;
                     }
-                    if (GameData.planeData[planeID].upgradeData[tempU].priceFund != 0)
+                    if (GameData.planeData[planeID].upgradeData[stage].priceFund != 0)
                     {
-                        textUPrice[i].text = GameData.planeData[planeID].upgradeData[tempU].priceFund.ToString("#,##0");
+                        textUPrice[i].text = GameData.planeData[planeID].upgradeData[stage].priceFund.ToString("#,##0");
                         buttonUpgradeBuy[i].gameObject.SetActive(true);
                         buttonUpgradeBuyGold[i].gameObject.SetActive(false);
                         buttonUpgradeFin[i].gameObject.SetActive(false);
                     }
                     else
                     {
-                        textUPriceGold[i].text = GameData.planeData[planeID].upgradeData[tempU].priceDiamond.ToString("#,##0");
+                        textUPriceGold[i].text = GameData.planeData[planeID].upgradeData[stage].priceDiamond.ToString("#,##0");
                         buttonUpgradeBuy[i].gameObject.SetActive(false);
                         buttonUpgradeBuyGold[i].gameObject.SetActive(true);
                         buttonUpgradeFin[i].gameObject.SetActive(false);
@@ -1756,10 +1756,10 @@ public class MenuControl : MonoBehaviour
                 }
                 else if (GameData.gameSave.planeSave[planeID].upgradeState[i] == 2)
                 {
-                    tempP = (tempU+1)*GameData.planeData[planeID].plus[i];
+                    delta = (stage+1)*GameData.planeData[planeID].plus[i];
                     if (menuID == 12 || menuID == 22 || menuID == 32 || menuID == 42)
                     {
-                        value = GameData.planeData[planeID].spec[i]+tempP;
+                        value = GameData.planeData[planeID].spec[i]+delta;
                         deltaScale = uiDelta[i].localScale;
                         deltaScale.x = value;
                         uiDelta[i].localScale = deltaScale;
@@ -1802,15 +1802,15 @@ public class MenuControl : MonoBehaviour
     }
     public virtual void ButtonBuyUpgrade(int sID)
     {
-        int tempS = GameData.gameSave.planeSave[planeID].upgradeStage[sID];
-        if (GameData.gameSave.funds >= GameData.planeData[planeID].upgradeData[tempS].priceFund)
+        int stage = GameData.gameSave.planeSave[planeID].upgradeStage[sID];
+        if (GameData.gameSave.funds >= GameData.planeData[planeID].upgradeData[stage].priceFund)
         {
             PlaySound(0);
-            GameData.gameSave.funds -= GameData.planeData[planeID].upgradeData[tempS].priceFund;
-            GameData.gameSave.totalFundsSpent += GameData.planeData[planeID].upgradeData[tempS].priceFund;
+            GameData.gameSave.funds -= GameData.planeData[planeID].upgradeData[stage].priceFund;
+            GameData.gameSave.totalFundsSpent += GameData.planeData[planeID].upgradeData[stage].priceFund;
             GameData.gameSave.planeSave[planeID].upgradeState[sID] = 2;
             GameData.gameSave.planeSave[planeID].upgradeTime[sID] =
-                System.DateTime.UtcNow.Ticks + GameData.planeData[planeID].upgradeData[tempS].time;
+                System.DateTime.UtcNow.Ticks + GameData.planeData[planeID].upgradeData[stage].time;
 
             ButtonSpecs();
             GameData.SaveGame();
@@ -1826,12 +1826,12 @@ public class MenuControl : MonoBehaviour
     }
     public virtual void ButtonBuyUpgradeGold(int sID)
     {
-        int tempS = GameData.gameSave.planeSave[planeID].upgradeStage[sID];
-        if (GameData.gameSave.diamonds >= GameData.planeData[planeID].upgradeData[tempS].priceDiamond)
+        int stage = GameData.gameSave.planeSave[planeID].upgradeStage[sID];
+        if (GameData.gameSave.diamonds >= GameData.planeData[planeID].upgradeData[stage].priceDiamond)
         {
             PlaySound(0);
-            GameData.gameSave.diamonds -= GameData.planeData[planeID].upgradeData[tempS].priceDiamond;
-            GameData.gameSave.totalGoldSpent += GameData.planeData[planeID].upgradeData[tempS].priceDiamond;
+            GameData.gameSave.diamonds -= GameData.planeData[planeID].upgradeData[stage].priceDiamond;
+            GameData.gameSave.totalGoldSpent += GameData.planeData[planeID].upgradeData[stage].priceDiamond;
             GameData.gameSave.planeSave[planeID].upgradeStage[sID] += 1;
 
             ButtonSpecs();
